@@ -1,7 +1,7 @@
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
-using MSDefinitions;
+using static MassSpectrometerClassLibrary.MSDefinitions;
 using UtilityClassLibrary;
 using UtilityClassLibrary.Logger;
 
