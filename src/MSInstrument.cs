@@ -79,13 +79,13 @@ namespace MassSpectrometerClassLibrary
 
         #region CTOR
         /// <summary>
-        /// This constructor reads identity from the registry but does not call LoadInstrumentData.
-        /// Function types, ion modes and limits therefore keep their initial state.
+        /// Reads identity from the registry below regHomePath, then loads only per-type defaults.
         /// </summary>
         public MSInstrument(string regHomePath)
         {
             regMgr = new RegistryMgr(regHomePath);
             Initialise(regHomePath);
+            LoadInstrumentData(false);
         }
         /// <summary>
         /// The type is supplied directly and only per-type defaults are loaded.
