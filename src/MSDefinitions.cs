@@ -37,21 +37,20 @@ namespace MassSpectrometerClassLibrary
         private static extern IntPtr ConvertszTypeToString(Polarity nPolarity);
 
         /// <summary>
-        /// The text is declared out, so the marshaller passes a buffer for the native side to fill
-        /// rather than handing it input text; the bool result is marshalled as a 4-byte Win32 BOOL.
+        /// The text is handed in as ANSI input; the bool result is marshalled as a 4-byte Win32 BOOL.
         /// </summary>
         [DllImport(DLL_NAME, EntryPoint="?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4InstrumentIonMode@@@Z")]
-        public static extern bool ConvertStringToType(out String strText, out InstrumentIonMode nIonMode);
+        public static extern bool ConvertStringToType(String strText, out InstrumentIonMode nIonMode);
         [DllImport(DLL_NAME, EntryPoint = "?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4Polarity@@@Z")]
-        public static extern bool ConvertStringToType(out String strText, out Polarity nPolarity);
+        public static extern bool ConvertStringToType(String strText, out Polarity nPolarity);
         [DllImport(DLL_NAME, EntryPoint = "?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4DataFormat@@@Z")]
-        public static extern bool ConvertStringToType(out String strText, out DataFormat nDataFormat);
+        public static extern bool ConvertStringToType(String strText, out DataFormat nDataFormat);
         [DllImport(DLL_NAME, EntryPoint="?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4FunctionType@@@Z")]
-        public static extern bool ConvertStringToType(out String strText, out FunctionType ftType);
+        public static extern bool ConvertStringToType(String strText, out FunctionType ftType);
         [DllImport(DLL_NAME, EntryPoint = "?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4SIRModeType@@@Z")]
-        public static extern bool ConvertStringToType(out String strText, out SIRModeType nSIRMode);
+        public static extern bool ConvertStringToType(String strText, out SIRModeType nSIRMode);
         [DllImport(DLL_NAME, EntryPoint = "?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4InstrumentIonMode@@AAW4Polarity@@@Z")]
-        public static extern bool ConvertStringToType(out String strText, out InstrumentIonMode nIonMode, out Polarity nPolarity);
+        public static extern bool ConvertStringToType(String strText, out InstrumentIonMode nIonMode, out Polarity nPolarity);
 
         /// <summary>
         /// The native call returns an ANSI string that is copied to a managed string before the

@@ -11,7 +11,7 @@ namespace MassSpectrometerClassLibrary
         public const String DLL_NAME = MSDefinitions.DLL_NAME;
 	
         [DllImport(DLL_NAME, EntryPoint="?CreateInstance@CExportedMethodEditorClient@@SAPAV1@H@Z")]
-        public static extern IntPtr CreateInstance();
+        public static extern IntPtr CreateInstance(int nInstrumentType);
 		
         [DllImport(DLL_NAME, EntryPoint="?DestroyInstance@CExportedMethodEditorClient@@SAXPAV1@@Z")]
         public static extern void DestroyInstance(IntPtr ptr);
@@ -60,13 +60,9 @@ namespace MassSpectrometerClassLibrary
         public static extern bool ProfileExists(IntPtr ptr, String section, String key);
         
         private IntPtr methodEditorClientDllInstance = IntPtr.Zero;
-        /// <summary>
-        /// nInstrumentType is not passed on; CreateInstance is declared without arguments even
-        /// though its mangled name lists an int parameter.
-        /// </summary>
         public MethodEditorClientAccessor(MSDefinitions.tagINSTRUMENT_METHOD_TYPE nInstrumentType)
         {
-			methodEditorClientDllInstance = CreateInstance();
+			methodEditorClientDllInstance = CreateInstance((int)nInstrumentType);
         }
         
         /// <summary>
