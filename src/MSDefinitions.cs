@@ -17,39 +17,40 @@ namespace MassSpectrometerClassLibrary
         /// <summary>
         /// Entry points are C++ mangled names, so they must match the exported signature exactly;
         /// changing a parameter type on either side makes the call fail at load time with
-        /// EntryPointNotFoundException.
+        /// EntryPointNotFoundException. Each is a static __cdecl export (SA in the name), so each
+        /// import is declared Cdecl.
         /// </summary>
-        [DllImport(DLL_NAME, EntryPoint = "?ConvertTypeToString@CExportedAcquisitionFunction@@SAPBDW4DataFormat@@@Z")]
+        [DllImport(DLL_NAME, EntryPoint = "?ConvertTypeToString@CExportedAcquisitionFunction@@SAPBDW4DataFormat@@@Z", CallingConvention = CallingConvention.Cdecl)]
         private static extern IntPtr ConvertszTypeToString(DataFormat nDataFormat);
-        [DllImport(DLL_NAME, EntryPoint = "?ConvertTypeToString@CExportedAcquisitionFunction@@SAPBDW4FunctionType@@@Z")]
+        [DllImport(DLL_NAME, EntryPoint = "?ConvertTypeToString@CExportedAcquisitionFunction@@SAPBDW4FunctionType@@@Z", CallingConvention = CallingConvention.Cdecl)]
         private static extern IntPtr ConvertszTypeToString(FunctionType ftType);
-        [DllImport(DLL_NAME, EntryPoint = "?ConvertTypeToString@CExportedAcquisitionFunction@@SAPBDW4SIRModeType@@@Z")]
+        [DllImport(DLL_NAME, EntryPoint = "?ConvertTypeToString@CExportedAcquisitionFunction@@SAPBDW4SIRModeType@@@Z", CallingConvention = CallingConvention.Cdecl)]
         private static extern IntPtr ConvertszTypeToString(SIRModeType nSIRMode);
-        [DllImport(DLL_NAME, EntryPoint = "?ConvertTypeToString@CExportedAcquisitionFunction@@SAPBDW4InstrumentIonMode@@@Z")]
+        [DllImport(DLL_NAME, EntryPoint = "?ConvertTypeToString@CExportedAcquisitionFunction@@SAPBDW4InstrumentIonMode@@@Z", CallingConvention = CallingConvention.Cdecl)]
         private static extern IntPtr ConvertszTypeToString(InstrumentIonMode nIonMode);
         /// <summary>
-        /// The mangled name lists a third bool parameter that this declaration does not pass, so
-        /// the native side reads whatever is left in that slot.
+        /// The mangled name lists a third parameter, a one-byte bool, which the wrapper passes as
+        /// false.
         /// </summary>
-        [DllImport(DLL_NAME, EntryPoint = "?ConvertTypeToString@CExportedAcquisitionFunction@@SAPBDW4InstrumentIonMode@@W4Polarity@@_N@Z")]
-        private static extern IntPtr ConvertszTypeToString(InstrumentIonMode nIonMode, Polarity nPolarity);
-        [DllImport(DLL_NAME, EntryPoint = "?ConvertTypeToString@CExportedAcquisitionFunction@@SAPBDW4Polarity@@@Z")]
+        [DllImport(DLL_NAME, EntryPoint = "?ConvertTypeToString@CExportedAcquisitionFunction@@SAPBDW4InstrumentIonMode@@W4Polarity@@_N@Z", CallingConvention = CallingConvention.Cdecl)]
+        private static extern IntPtr ConvertszTypeToString(InstrumentIonMode nIonMode, Polarity nPolarity, [MarshalAs(UnmanagedType.I1)] bool bOption);
+        [DllImport(DLL_NAME, EntryPoint = "?ConvertTypeToString@CExportedAcquisitionFunction@@SAPBDW4Polarity@@@Z", CallingConvention = CallingConvention.Cdecl)]
         private static extern IntPtr ConvertszTypeToString(Polarity nPolarity);
 
         /// <summary>
         /// The text is handed in as ANSI input; the bool result is marshalled as a 4-byte Win32 BOOL.
         /// </summary>
-        [DllImport(DLL_NAME, EntryPoint="?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4InstrumentIonMode@@@Z")]
+        [DllImport(DLL_NAME, EntryPoint="?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4InstrumentIonMode@@@Z", CallingConvention=CallingConvention.Cdecl)]
         public static extern bool ConvertStringToType(String strText, out InstrumentIonMode nIonMode);
-        [DllImport(DLL_NAME, EntryPoint = "?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4Polarity@@@Z")]
+        [DllImport(DLL_NAME, EntryPoint = "?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4Polarity@@@Z", CallingConvention = CallingConvention.Cdecl)]
         public static extern bool ConvertStringToType(String strText, out Polarity nPolarity);
-        [DllImport(DLL_NAME, EntryPoint = "?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4DataFormat@@@Z")]
+        [DllImport(DLL_NAME, EntryPoint = "?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4DataFormat@@@Z", CallingConvention = CallingConvention.Cdecl)]
         public static extern bool ConvertStringToType(String strText, out DataFormat nDataFormat);
-        [DllImport(DLL_NAME, EntryPoint="?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4FunctionType@@@Z")]
+        [DllImport(DLL_NAME, EntryPoint="?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4FunctionType@@@Z", CallingConvention=CallingConvention.Cdecl)]
         public static extern bool ConvertStringToType(String strText, out FunctionType ftType);
-        [DllImport(DLL_NAME, EntryPoint = "?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4SIRModeType@@@Z")]
+        [DllImport(DLL_NAME, EntryPoint = "?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4SIRModeType@@@Z", CallingConvention = CallingConvention.Cdecl)]
         public static extern bool ConvertStringToType(String strText, out SIRModeType nSIRMode);
-        [DllImport(DLL_NAME, EntryPoint = "?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4InstrumentIonMode@@AAW4Polarity@@@Z")]
+        [DllImport(DLL_NAME, EntryPoint = "?ConvertStringToType@CExportedAcquisitionFunction@@SAHPBDAAW4InstrumentIonMode@@AAW4Polarity@@@Z", CallingConvention = CallingConvention.Cdecl)]
         public static extern bool ConvertStringToType(String strText, out InstrumentIonMode nIonMode, out Polarity nPolarity);
 
         /// <summary>
@@ -90,7 +91,7 @@ namespace MassSpectrometerClassLibrary
         }
         public static String ConvertTypeToString(InstrumentIonMode nIonMode, Polarity nPolarity)
         {
-            IntPtr pntrStr = ConvertszTypeToString(nIonMode, nPolarity);
+            IntPtr pntrStr = ConvertszTypeToString(nIonMode, nPolarity, false);
             String str = Marshal.PtrToStringAnsi(pntrStr);
             FreeCoTaskMem(pntrStr);
             return str;

@@ -10,10 +10,10 @@ namespace MassSpectrometerClassLibrary
 	{
         public const String DLL_NAME = MSDefinitions.DLL_NAME;
 	
-        [DllImport(DLL_NAME, EntryPoint="?CreateInstance@CExportedMethodEditorClient@@SAPAV1@H@Z")]
+        [DllImport(DLL_NAME, EntryPoint="?CreateInstance@CExportedMethodEditorClient@@SAPAV1@H@Z", CallingConvention=CallingConvention.Cdecl)]
         public static extern IntPtr CreateInstance(int nInstrumentType);
 		
-        [DllImport(DLL_NAME, EntryPoint="?DestroyInstance@CExportedMethodEditorClient@@SAXPAV1@@Z")]
+        [DllImport(DLL_NAME, EntryPoint="?DestroyInstance@CExportedMethodEditorClient@@SAXPAV1@@Z", CallingConvention=CallingConvention.Cdecl)]
         public static extern void DestroyInstance(IntPtr ptr);
         
         /// <summary>

@@ -79,8 +79,11 @@ char *ConvertSIRModeTypeToString(int value) { return copy_of(SIR_MODE_TYPES, COU
 char *ConvertIonModeToString(int value) { return copy_of(ION_MODES, COUNT(ION_MODES), value); }
 char *ConvertPolarityToString(int value) { return copy_of(POLARITIES, COUNT(POLARITIES), value); }
 
-/* The ion mode's text followed by + for positive or - for negative, as in ES+ or APPI-. */
-char *ConvertIonModePolarityToString(int ionMode, int polarity)
+/*
+ * The ion mode's text followed by + for positive or - for negative, as in ES+ or APPI-. The third
+ * parameter, a bool whose use the callers don't show, is taken and not used.
+ */
+char *ConvertIonModePolarityToString(int ionMode, int polarity, _Bool option)
 {
     char *text;
     if (ionMode < 0 || ionMode >= COUNT(ION_MODES) || polarity < 0 || polarity >= COUNT(POLARITIES))
