@@ -213,9 +213,10 @@ namespace MassSpectrometerClassLibrary
         }
         void LoadInstrumentSpecificConfiguration()
         {
+            MethodEditorClientAccessor clientAccessor = null;
             try
             {
-                MethodEditorClientAccessor clientAccessor = new MethodEditorClientAccessor(InstrumentType);
+                clientAccessor = new MethodEditorClientAccessor(InstrumentType);
 
                 // Only the minimum scan time is overridden here; the maximum keeps the per-type
                 // default.
@@ -237,8 +238,6 @@ namespace MassSpectrometerClassLibrary
 
                 config.DwellTime.Min = (float)clientAccessor.GetDwellTimeMin(config.DwellTime.Min);
                 config.DwellTime.Max = (float)clientAccessor.GetDwellTimeMax(config.DwellTime.Max);
-
-                clientAccessor.Dispose();
             }
             catch (Exception ex)
             {
@@ -246,6 +245,13 @@ namespace MassSpectrometerClassLibrary
                 // assigned before the failing call keep their new values and the rest keep the
                 // defaults, which can leave a mix of the two.
                 LOGGER.HandleException(ex);
+            }
+            finally
+            {
+                if (clientAccessor != null)
+                {
+                    clientAccessor.Dispose();
+                }
             }
         }
         void LoadInstrumentDefaultConfiguration()

@@ -220,6 +220,7 @@ namespace MassSpectrometerClassLibrary
         public void Clean()
         {
             allowedIonModes.Clear();
+            currentIonMode = null;
             foreach (List<MSDefinitions.InstrumentIonMode> invalidIonMode in invalidIonModeCombinations)
             {
                 invalidIonMode.Clear();
