@@ -152,13 +152,13 @@ namespace MassSpectrometerClassLibrary
                 // Only the text after the first "InitialForm=" is kept, with every double quote
                 // removed. For example, console.exe InitialForm="Main Form" gives Main Form.
                 // Without the marker the description stays equal to the title.
-                string imageFile = "InitialForm=";
-                int imageFileIndex = consoleExe.IndexOf(imageFile);
-                if (imageFileIndex > -1)
+                string initialFormMarker = "InitialForm=";
+                int initialFormIndex = consoleExe.IndexOf(initialFormMarker);
+                if (initialFormIndex > -1)
                 {
-                    string printerSettingsXml = consoleExe.Substring(imageFileIndex + imageFile.Length);
-                    printerSettingsXml = printerSettingsXml.Replace("\"", "");
-                    InstrumentDescription = printerSettingsXml;
+                    string initialForm = consoleExe.Substring(initialFormIndex + initialFormMarker.Length);
+                    initialForm = initialForm.Replace("\"", "");
+                    InstrumentDescription = initialForm;
                 }
             }
 
