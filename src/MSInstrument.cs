@@ -93,7 +93,7 @@ namespace MassSpectrometerClassLibrary
         /// </summary>
         public MSInstrument(string instrumentName, string instrumentTitle, string instrumentDescription, tagINSTRUMENT_METHOD_TYPE instrumentType)
         {
-            regMgr = new RegistryMgr((string)null);
+            regMgr = new RegistryMgr(null);
             sInstrumentName = instrumentName;
             sInstrumentTitle = instrumentTitle;
             nInstrumentType = instrumentType;
@@ -108,7 +108,7 @@ namespace MassSpectrometerClassLibrary
         /// </summary>
         public MSInstrument(bool loadFromRegistry)
         {
-            regMgr = new RegistryMgr((string)null);
+            regMgr = new RegistryMgr(null);
             if (loadFromRegistry)
             {
                 Initialise(null);
@@ -845,9 +845,8 @@ namespace MassSpectrometerClassLibrary
                     break;
 
                 case tagINSTRUMENT_METHOD_TYPE.INVALID_INSTRUMENT_METHOD_TYPE:
-                    // Enum casts do not check definition, so all 65 integers from 0 to 64 are
-                    // added whether or not FunctionType names each of them.
-                    for (int i = 0; i < 65; ++i)
+                    // Every function type below NUMBER_FUNCTION_TYPES, 0 to 64, is added.
+                    for (int i = 0; i < (int)FunctionType.NUMBER_FUNCTION_TYPES; ++i)
                     {
                         functionTypes.Add((FunctionType)i);
                     }
